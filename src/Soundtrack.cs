@@ -1,0 +1,28 @@
+using UnityEngine;
+
+
+public class Soundtrack : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start () {
+
+
+
+        // Looked up first so that a copy carried over from an earlier scene can be destroyed.
+        GameObject go = GameObject.FindGameObjectWithTag("Soundtrack");
+        
+        
+        DontDestroyOnLoad(gameObject);
+        if (go != null)
+        {
+            // Keeps the newest copy and destroys any other tagged copy.
+            if (go != this.gameObject)
+            {
+               
+                Destroy(go);
+            }
+        }
+
+     
+	}
+}
