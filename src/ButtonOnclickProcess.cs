@@ -85,6 +85,9 @@ public class ButtonOnclickProcess : MonoBehaviour
 			case "Change Camera":
 					GameData.gameControl.ToggleCamera ();
 					break;
+			case "Skill":
+					GameObject.FindGameObjectWithTag ("Player").GetComponent<PlayerController> ().UseSkill ();
+					break;
 			case "QuitGame":
 				Application.Quit();
 					break;

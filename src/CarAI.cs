@@ -113,6 +113,7 @@ public class CarAI : MonoBehaviour {
 			countSkill+=1;
 			if(countSkill == 20){
 				GameData.skillCount+=1;
+				GameData.gameControl.UpdateSkillCount ();
 				GameData.gameControl.AnimateSkillIcon ();
 				countSkill = 0;
 			}

@@ -27,6 +27,10 @@ public class GameplayController : MonoBehaviour {
 
 	private SoundManager soundManager;
 
+	void Awake(){
+		GameData.gameControl = this;
+	}
+
 	void Start(){
 		soundManager = GameObject.FindGameObjectWithTag ("Player").GetComponent<SoundManager> ();
 		GoogleAnalytics.LogScreen ("Play screen");
