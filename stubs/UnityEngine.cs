@@ -168,7 +168,7 @@ namespace UnityEngine
 	}
 
 	[Flags]
-	public enum RigidbodyConstraints { None = 0, FreezePositionZ = 8 }
+	public enum RigidbodyConstraints { FreezePositionZ = 8 }
 
 	/// <summary>
 	/// An axis-aligned box of the given size at its transform, solid or a trigger.
