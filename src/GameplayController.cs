@@ -124,7 +124,6 @@ public class GameplayController : MonoBehaviour {
 		}
 	}
 	public void EndGameStats(){
-		labelBestScore.text = GameData.bestScore + "m";
 		if (GameData.MOTO == 2) {
 			// For bike 2 only the label changes to mention the bonus; no bonus is added to the
 			// score here.
@@ -164,6 +163,7 @@ public class GameplayController : MonoBehaviour {
 					});
 			}
 		}
+		labelBestScore.text = GameData.bestScore + "m";
 
 		// Every run adds to the spending balance, best or not, and it is saved right away.
 		GameData.scoreToBuyItem += GameData.score;

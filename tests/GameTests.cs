@@ -322,7 +322,7 @@ public class GameTests
 		int score = GameData.score;
 		Assert.Null (Host.Find ("GuiInGame"));
 		Assert.Equal (score + "m", Text ("End Score"));
-		Assert.Equal ("50m", Text ("Best Score"));
+		Assert.Equal (score + "m", Text ("Best Score"));
 		var shaken = rig.position;
 		Do ("wait 0.1");
 		Assert.NotEqual (shaken, rig.position);
@@ -342,6 +342,7 @@ public class GameTests
 		Ride (0);
 		Do ("wait 15");
 		Assert.StartsWith ("BestScore=100000\n", File.ReadAllText ("playerprefs.txt"));
+		Assert.Equal ("100000m", Text ("Best Score"));
 		Assert.Equal ("achievements shown:", Said (Social.ShowAchievementsUI).Trim ());
 		GameData.bestScore = 0;
 		GameData.score = 5500;
