@@ -105,7 +105,7 @@ public static class Scenes
 		Button ("Continue", control.GuiPauseGame);
 		control.policeLight = Obj ("Police Light", null, false);
 		control.fog = Obj ("Fog", null, false);
-		control.fog.AddComponent<UISprite> ().spriteName = "fog";
+		control.fog.AddComponent<UISprite> ().color = new Color (1, 1, 1, 0);
 		control.fog.AddComponent<EnableFog> ();
 
 		// Segments 18 to 20 start at z 0, 113.82 and 227.64; each has a trigger at its far end.

@@ -10,5 +10,5 @@ public class UILabel : MonoBehaviour
 public class UISprite : MonoBehaviour
 {
 	public string spriteName;
-	public Color color;
+	public Color color = new Color (1, 1, 1, 1);
 }
