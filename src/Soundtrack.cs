@@ -9,11 +9,11 @@ public class Soundtrack : MonoBehaviour {
 
 
         // Looked up first so that a copy carried over from an earlier scene can be destroyed.
-        GameObject go = GameObject.FindGameObjectWithTag("Soundtrack");
+        GameObject[] gos = GameObject.FindGameObjectsWithTag("Soundtrack");
         
         
         DontDestroyOnLoad(gameObject);
-        if (go != null)
+        foreach (GameObject go in gos)
         {
             // Keeps the newest copy and destroys any other tagged copy.
             if (go != this.gameObject)

@@ -45,7 +45,9 @@ namespace UnityEngine
 			foreach (var child in transform.children) child.gameObject.Remove ();
 		}
 
-		public static GameObject FindGameObjectWithTag (string tag) { return all.FirstOrDefault (g => g.tag == tag && g.activeInHierarchy); }
+		// Unity names no order among objects with the same tag; this returns the newest.
+		public static GameObject FindGameObjectWithTag (string tag) { return all.LastOrDefault (g => g.tag == tag && g.activeInHierarchy); }
+		public static GameObject[] FindGameObjectsWithTag (string tag) { return all.Where (g => g.tag == tag && g.activeInHierarchy).ToArray (); }
 	}
 
 	public class Component : Object
