@@ -36,6 +36,7 @@ public class CarAI : MonoBehaviour {
 
 	void OnEnable(){
 		flagCollision = false;
+		frontObs = false;
 		// Traffic is kept at or below motoSpeed - 4 so the bike keeps catching up.
 		speed = Random.Range (15, PlayerController.motoSpeed - 4);
 		// Outer lane this car moves to if the police skill is active.

@@ -208,6 +208,14 @@ public class GameTests
 		Do ("wait 2");
 		Assert.Equal (15, fast.rigidbody.velocity.z);
 		Assert.True (slow.transform.position.z - fast.transform.position.z > 4);
+		// Back from the pool with nothing ahead, it keeps its own speed.
+		fast.gameObject.SetActive (false);
+		fast.gameObject.SetActive (true);
+		fast.transform.position = new Vector3 (-Lane, 0.27f, Player.position.z + 150);
+		fast.speed = 25;
+		fast.rigidbody.velocity = new Vector3 (0, 0, 25);
+		Do ("wait 1");
+		Assert.Equal (25, fast.rigidbody.velocity.z);
 	}
 
 	[Fact]
