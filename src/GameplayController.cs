@@ -180,6 +180,7 @@ public class GameplayController : MonoBehaviour {
 			GuiPauseGame.SetActive(false);
 			GuiInGame.SetActive(true);
 			soundManager.audio.Play();
+			if (policeLight.activeSelf) gameObject.audio.Play();
 			StartApp.StartAppWrapper.removeBanner();
 		} else {
 			Time.timeScale = 0f;
