@@ -46,7 +46,7 @@ namespace UnityEngine
 		}
 
 		// Unity names no order among objects with the same tag; this returns the newest.
-		public static GameObject FindGameObjectWithTag (string tag) { return all.LastOrDefault (g => g.tag == tag && g.activeInHierarchy); }
+		public static GameObject FindGameObjectWithTag (string tag) { return FindGameObjectsWithTag (tag).LastOrDefault (); }
 		public static GameObject[] FindGameObjectsWithTag (string tag) { return all.Where (g => g.tag == tag && g.activeInHierarchy).ToArray (); }
 	}
 
