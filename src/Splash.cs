@@ -13,7 +13,7 @@ public class Splash : MonoBehaviour {
        
 
         Screen.SetResolution(480, 800, true);
-	    Screen.sleepTimeout =  (int)SleepTimeout.NeverSleep;
+	    Screen.sleepTimeout =  SleepTimeout.NeverSleep;
 	
 		
 	}
