@@ -1,5 +1,4 @@
 using UnityEngine;
-using Facebook.MiniJSON;
 
 /// <summary>
 /// Dispatches NGUI presses by this GameObject's name, so renaming a button in the scene silently

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Facebook.MiniJSON;
 
 /// <summary>
 /// Fog sprite: fades in while the camera leaves view 0, stays during view 1, and fades out after

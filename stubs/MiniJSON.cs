@@ -1,2 +1,0 @@
-// Stand-in for Facebook's MiniJSON: the scripts name its namespace and call nothing in it.
-namespace Facebook.MiniJSON { }
