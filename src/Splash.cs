@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using GooglePlayGames;
 
 public class Splash : MonoBehaviour {

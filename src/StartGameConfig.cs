@@ -1,5 +1,4 @@
 using UnityEngine;
-using GooglePlayGames;
 using StartApp;
 public class StartGameConfig : MonoBehaviour {
 
