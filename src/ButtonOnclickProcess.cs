@@ -23,7 +23,7 @@ public class ButtonOnclickProcess : MonoBehaviour
 				Application.OpenURL ("https://plus.google.com/share?url=https://play.google.com/store/apps/details?id=fast.racing.motor.drift.speed.duaxe3d");
 					break;
 			case "Button Play":
-				// Fades to the choose scene and removes the banner that pause shows.
+				// Fades to the choose scene and removes the start menu's banner.
 				AutoFade.LoadLevel ("2-Choose", 0.5f, 0.5f, Color.black);
 				StartApp.StartAppWrapper.removeBanner();
 					break;
